@@ -80,11 +80,11 @@ namespace Preprocesiranje
             StringBuilder izlazKodoni = new StringBuilder();
             foreach(var item in regioni)
             {
-                var nizispisagena = genomniNizLinije.ToString().Substring(item.pocetak-1, item.kraj - item.pocetak);
+                var nizispisagena = genomniNizLinije.ToString().Substring(item.pocetak-1, item.kraj - item.pocetak + 1);
                 
                 izlazGeni.AppendLine("'"+item.gen+"', '"+ ( item.komplament? "1": "0" ) +"',"+item.pocetak + ", " +item.kraj+",'"+nizispisagena+"', "+idOrganizma);
                 
-                for (int i =0; i < (item.kraj-item.pocetak)/3; i++)
+                for (int i =0; i < (item.kraj-item.pocetak + 1)/3; i++)
                 {
                     izlazKodoni.AppendLine("1,\"" + (item.komplament ? "1" : "0") + "\", " + (item.pocetak + i * 3) + ",\"" + nizispisagena.Substring(i*3, 3) + "\", " + item.pocetak + ", " + item.kraj +", "+idOrganizma);
                 }
