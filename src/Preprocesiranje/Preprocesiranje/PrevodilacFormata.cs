@@ -13,7 +13,7 @@ namespace Preprocesiranje
             var linije = File.ReadAllLines(genBankMetaPutanja);
             var geni = new List<Region>();
             char[] delimeteriRazmak = new char[] { ' ', '\t' , '/' , '=', '"' };
-            char[] delimeteriSansaKontrole = new char[] { ' ', '\t', '(', ')' , '.' };
+            char[] delimeteriSaKontrolom = new char[] { ' ', '\t', '(', ')' , '.' };
             string linijaZaParsiranje;
             for (int i = 0; i < linije.Length; i++)
             {
@@ -22,7 +22,7 @@ namespace Preprocesiranje
                 if (linijaZaParsiranje.Trim().StartsWith("gene"))
                 {
                     Region r;
-                    string[] elementi = linijaZaParsiranje.Split(delimeteriSansaKontrole).Where(x => x != "").ToArray();
+                    string[] elementi = linijaZaParsiranje.Split(delimeteriSaKontrolom).Where(x => x != "").ToArray();
                     if (elementi[1] == "complement")
                     {
                         r = new Region(Convert.ToInt32(elementi[2]), Convert.ToInt32(elementi[3]), true);
