@@ -70,7 +70,7 @@ namespace Preprocesiranje
                 {
                     char karakter = sbp[brojac];
                     sb.AppendLine(karakter.ToString());
-                    linije.Append(karakter.ToString());
+                    linije.Append(karakter);
                     brojac++;
                 }
             }
@@ -80,7 +80,7 @@ namespace Preprocesiranje
             StringBuilder izlazKodoni = new StringBuilder();
             foreach(var item in regioni)
             {
-                var nizispisagena = genomniNizLinije.ToString().Substring(item.pocetak-1, item.kraj - item.pocetak + 1);
+                var nizispisagena = genomniNizLinije.Substring(item.pocetak-1, item.kraj - item.pocetak + 1);
                 
                 izlazGeni.AppendLine("'"+item.gen+"', '"+ ( item.komplament? "1": "0" ) +"',"+item.pocetak + ", " +item.kraj+",'"+nizispisagena+"', "+idOrganizma);
                 
